@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Orbits this camera around the tagged player at a fixed height above it.
+/// </summary>
+public class RotateAround : MonoBehaviour {
+    public Transform pivotTransform = null;
+    public string playerTag = "Player";
+    public float speed = 0.2f;
+    private float height = 0.75f;
+
+    void LateUpdate() {
+        // The player is looked up again every frame. If no object has the tag, this line throws
+        // before the null check below runs.
+        pivotTransform = GameObject.FindWithTag(playerTag).transform;
+        transform.position = new Vector3(transform.position.x, pivotTransform.position.y + height, transform.position.z);
+        if (pivotTransform != null) transform.RotateAround(
+            pivotTransform.position, Vector3.up, speed);
+        transform.LookAt(pivotTransform);
+    }
+
+}

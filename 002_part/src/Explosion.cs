@@ -1,0 +1,55 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class Explosion : MonoBehaviour
+{
+	public float radius;
+
+	public float power;
+
+	public int damage;
+
+	public Explosion()
+	{
+		this.radius = 5f;
+		this.power = 10f;
+		this.damage = 40;
+	}
+
+	/// <summary>
+	/// Force and damage are applied once, when the object starts; nothing here removes the object.
+	/// </summary>
+	public virtual void Start()
+	{
+		Vector3 position = base.transform.position;
+		Collider[] array = Physics.OverlapSphere(position, this.radius);
+		int num = 0;
+		Collider[] array2 = array;
+		int length = array2.Length;
+		while (num < length)
+		{
+			Collider collider = array2[num];
+			if (!collider)
+			{
+				num = checked(num + 1);
+				continue;
+			}
+			if (collider.rigidbody)
+			{
+				// The final 3 is the upwards modifier, which makes bodies get thrown upward.
+				collider.rigidbody.AddExplosionForce(this.power, position, this.radius, 3f);
+			}
+			// Sends ApplyDamage, not Damage, and only to the collider's own object, not its
+			// parents.
+			collider.collider.SendMessage("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
+			num = checked(num + 1);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
