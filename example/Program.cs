@@ -113,6 +113,7 @@ static class Program
 		GameObject chase = Obj("Chase Camera", null, new Vector3(0, 5, -15));
 		chase.tag = "MainCamera";
 		chase.AddComponent<Camera>();
+		chase.AddComponent<CameraSwitch>();
 		chase.AddComponent<RotateAround>();
 		chase.AddComponent<SmoothFollowCS>().targetTag = "Player";
 
@@ -135,6 +136,9 @@ static class Program
 		controls.pedalReversedObj = Obj("Pedal reversed", heliObj, Vector3.zero);
 		controls.stick_Obj_1 = Obj("Stick", heliObj, Vector3.zero);
 		controls.stick_Obj_2 = Obj("Stick 2", heliObj, Vector3.zero);
+		GameObject cockpit = Obj("Cockpit Camera", heliObj, new Vector3(0, 1.5f, 1));
+		cockpit.AddComponent<Camera>();
+		cockpit.AddComponent<CameraSwitch>();
 		LifeControl life = heliObj.AddComponent<LifeControl>();
 		life.missionControl = mission;
 		life.endGameWhenDestroyed = true;
@@ -161,6 +165,7 @@ static class Program
 		generic.guiCamera = guiCam;
 		generic.chaseCamera = chase;
 		generic.text = text;
+		generic.cockPitCameras = new[] { cockpit };
 		PauseMenu pause = mission.AddComponent<PauseMenu>();
 		pause.guiCamera = guiCam;
 		pause.dynamics = mission;

@@ -10,11 +10,11 @@ public class Gunner : MonoBehaviour {
 	public string myTag = "Enemy";
 	public bool isPaused;
 	
-	void Pause() {
+	void PauseNow() {
 		isPaused = true;
 	}
 	
-	void Resume() {
+	void ResumeNow() {
 		isPaused = false;
 	}
 	

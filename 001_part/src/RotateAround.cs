@@ -10,13 +10,22 @@ public class RotateAround : MonoBehaviour {
     private float height = 0.75f;
 
     void LateUpdate() {
-        // The player is looked up again every frame. If no object has the tag, this line throws
-        // before the null check below runs.
-        pivotTransform = GameObject.FindWithTag(playerTag).transform;
-        transform.position = new Vector3(transform.position.x, pivotTransform.position.y + height, transform.position.z);
-        if (pivotTransform != null) transform.RotateAround(
-            pivotTransform.position, Vector3.up, speed);
-        transform.LookAt(pivotTransform);
+        // The player is looked up again every frame; once no object has the tag, the camera stays.
+        GameObject player = GameObject.FindWithTag(playerTag);
+        pivotTransform = player ? player.transform : null;
+        if (pivotTransform != null) {
+            transform.position = new Vector3(transform.position.x, pivotTransform.position.y + height, transform.position.z);
+            transform.RotateAround(pivotTransform.position, Vector3.up, speed);
+            transform.LookAt(pivotTransform);
+        }
+    }
+
+    void rotateAroundMode() {
+        enabled = true;
+    }
+
+    void smoothFollowMode() {
+        enabled = false;
     }
 
 }

@@ -49,6 +49,14 @@ public class SmoothFollowCS : MonoBehaviour
 		}
 	}
 	
+	void rotateAroundMode(){
+		enabled = false;
+	}
+	
+	void smoothFollowMode(){
+		enabled = true;
+	}
+	
 	void SetFollowHeight(float	h){
 		height = h;
 	}

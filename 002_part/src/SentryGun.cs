@@ -28,12 +28,12 @@ public class SentryGun : MonoBehaviour
 		this.myTag = "Enemy";
 	}
 
-	public virtual void Pause()
+	public virtual void PauseNow()
 	{
 		this.isPaused = true;
 	}
 
-	public virtual void Resume()
+	public virtual void ResumeNow()
 	{
 		this.isPaused = false;
 	}
