@@ -49,6 +49,11 @@ namespace UnityEngine
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Min(a.z, b.z)); }
 		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z)); }
+		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistance)
+		{
+			Vector3 d = target - current;
+			return d.magnitude <= maxDistance ? target : current + d.normalized * maxDistance;
+		}
 		public static float Angle(Vector3 a, Vector3 b)
 		{
 			return Mathf.Acos(Mathf.Clamp(Dot(a.normalized, b.normalized), -1, 1)) * Mathf.Rad2Deg;

@@ -114,6 +114,17 @@ public abstract class MissionTest : SceneTest
 		}
 	}
 
+	/// Runs until the radio has spoken and gone quiet.
+	protected void RunUntilQuiet()
+	{
+		bool spoke = false;
+		for (int i = 0; i < 10000 && !(spoke && Labels().Length == 0); i++)
+		{
+			Run(Host.frameDelta);
+			spoke |= Labels().Length > 0;
+		}
+	}
+
 	/// The player's helicopter flies into the active waypoint.
 	protected void Reach(int index)
 	{
