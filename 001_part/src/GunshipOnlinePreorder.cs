@@ -61,6 +61,20 @@ public class GunshipOnlinePreorder : MonoBehaviour {
     }
 
     void TouchTap(string name){
+        // The store answers whether the product is paid for; a restore finds an earlier purchase.
+        if (name == btnPreOrder.name){
+            if (!AppStore.canMakePayments){
+                txtDoesntAllow.renderer.enabled = true ;
+            } else if (AppStore.Purchase(iOS_product_id)){
+                PreorderSucceed();
+            } else {
+                PurchaseFailed();
+            }
+        }
+        if (name == btnRestorePurchase.name){
+            if (AppStore.Restore(iOS_product_id)) PreorderSucceed();
+            else PurchaseFailed();
+        }
     }
 
 }
