@@ -181,7 +181,7 @@ namespace UnityEngine
 						a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
 						b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
 					}
-					else if (!ra.isKinematic && new Bounds(ba.center, ba.size + Vector3.one * 0.01f).Intersects(bb))
+					else if (ra && !ra.isKinematic && new Bounds(ba.center, ba.size + Vector3.one * 0.01f).Intersects(bb))
 					{
 						nowTouching.Add(key);
 						// push the moving body out along the axis of least overlap

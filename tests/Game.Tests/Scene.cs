@@ -128,6 +128,8 @@ public abstract class MissionTest : SceneTest
 	/// The player's helicopter flies into the active waypoint.
 	protected void Reach(int index)
 	{
+		heliObj.transform.position = Vector3.up * 1000;
+		Run(Host.frameDelta);
 		heliObj.transform.position = waypoints[index].transform.position;
 		heliObj.rigidbody.velocity = Vector3.zero;
 		Run(0.1f);
