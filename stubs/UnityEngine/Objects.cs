@@ -11,6 +11,8 @@ namespace UnityEngine
 
 	public class Object
 	{
+		static int created;
+		internal int id = ++created;
 		internal bool destroyed;
 		string objectName = "";
 
@@ -22,6 +24,8 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && destroyed); }
 		public override int GetHashCode() { return base.GetHashCode(); }
+
+		internal Object Copied() { Object copy = (Object)MemberwiseClone(); copy.id = ++created; return copy; }
 
 		public static Object Instantiate(Object original) { return Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
@@ -58,7 +62,7 @@ namespace UnityEngine
 		{
 			GameObject source = original as GameObject;
 			if (source == null && original is Component) source = ((Component)original).gameObject;
-			if (source == null) { Object copy = (Object)original.MemberwiseClone(); copy.name = original.name + "(Clone)"; return copy; }
+			if (source == null) { Object copy = original.Copied(); copy.name = original.name + "(Clone)"; return copy; }
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject root = CloneTree(source, null, map);
 			root.name = source.name + "(Clone)";
@@ -225,7 +229,7 @@ namespace UnityEngine
 		public void SendMessageUpwards(string method, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessageUpwards(method, value, options); }
 
 		internal virtual void OnAdded() { }
-		internal virtual Component Copy() { Component c = (Component)MemberwiseClone(); return c; }
+		internal virtual Component Copy() { return (Component)Copied(); }
 	}
 
 	public class Behaviour : Component

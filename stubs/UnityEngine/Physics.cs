@@ -100,7 +100,7 @@ namespace UnityEngine
 
 		internal static void Reset() { ignored.Clear(); touching.Clear(); inside.Clear(); }
 
-		static string Key(Collider a, Collider b) { return a.GetHashCode() + ":" + b.GetHashCode(); }
+		static string Key(Collider a, Collider b) { return a.id + ":" + b.id; }
 
 		static List<Collider> All()
 		{
