@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5;
+		public float fieldOfView = 60, nearClipPlane = 0.3f, orthographicSize = 5;
 		public bool orthographic;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public int cullingMask = -1;
@@ -153,8 +153,5 @@ namespace UnityEngine
 		public static bool pause;
 	}
 
-	public class ParticleEmitter : Component
-	{
-		public bool emit = true;
-	}
+	public class ParticleEmitter : Component { }
 }
