@@ -32,7 +32,7 @@ namespace UnityEngine
 		internal static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		internal static List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>> invokes = new List<KeyValuePair<MonoBehaviour, KeyValuePair<string, float>>>();
 		static List<Routine> routines = new List<Routine>();
-		static Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
+		static Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 		static float fixedTime;
 
 		class Routine { public MonoBehaviour owner; public IEnumerator body; public float wakeAt; public int frame; }
@@ -64,7 +64,7 @@ namespace UnityEngine
 			float dt = frameDelta * Time.timeScale;
 			Time.time += dt;
 			Time.deltaTime = dt;
-			foreach (MonoBehaviour b in Behaviours()) if (!b.started && b.enabled) { b.started = true; Call(b, "Start", null); }
+			foreach (MonoBehaviour b in Live<MonoBehaviour>()) if (!b.started && b.enabled) { b.started = true; Call(b, "Start", null); }
 			float frameTime = Time.time;
 			while (fixedTime + Time.fixedDeltaTime <= frameTime + 1e-4f)
 			{
@@ -88,13 +88,14 @@ namespace UnityEngine
 		}
 
 		/// The device sends the game to the background (true) or brings it back (false).
-		public static void ApplicationPause(bool pause) { foreach (MonoBehaviour b in Behaviours()) Call(b, "OnApplicationPause", pause); }
+		public static void ApplicationPause(bool pause) { foreach (MonoBehaviour b in Live<MonoBehaviour>()) Call(b, "OnApplicationPause", pause); }
 
-		static IEnumerable<MonoBehaviour> Behaviours() { return objects.Where(g => g.live).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
+		/// The components of that kind on active objects in the scene, as they stand now.
+		internal static List<T> Live<T>() { return objects.Where(g => g.live).SelectMany(g => g.components.OfType<T>()).ToList(); }
 
 		static void Each(string method)
 		{
-			foreach (MonoBehaviour b in Behaviours()) if (b.started && b.enabled && !b.destroyed && b.gameObject.live) Call(b, method, null);
+			foreach (MonoBehaviour b in Live<MonoBehaviour>()) if (b.started && b.enabled && !b.destroyed && b.gameObject.live) Call(b, method, null);
 		}
 
 		internal static void Awaken(Component c)
@@ -109,7 +110,7 @@ namespace UnityEngine
 		/// Calls every method of that name on the behaviour, as Unity's messages do; returns whether there was one.
 		internal static bool Call(MonoBehaviour b, string method, object value)
 		{
-			string key = b.GetType().FullName + "." + method;
+			(Type, string) key = (b.GetType(), method);
 			MethodInfo[] found;
 			if (!methods.TryGetValue(key, out found))
 			{

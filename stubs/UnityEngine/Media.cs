@@ -51,10 +51,7 @@ namespace UnityEngine
 			get
 			{
 				MeshFilter f = GetComponent<MeshFilter>();
-				Bounds local = f && f.sharedMesh ? f.sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.one);
-				Bounds b = new Bounds(transform.TransformPoint(local.min), Vector3.zero);
-				b.Encapsulate(transform.TransformPoint(local.max));
-				return b;
+				return transform.WorldBounds(f && f.sharedMesh ? f.sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.one));
 			}
 		}
 	}

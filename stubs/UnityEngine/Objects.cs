@@ -72,9 +72,9 @@ namespace UnityEngine
 				for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
+						if (f.Name.Contains("gameObject")) continue;
 						Object v = f.GetValue(c) as Object;
 						Object[] a = f.GetValue(c) as Object[];
-						if (f.Name.Contains("gameObject")) continue;
 						if (v != null && map.ContainsKey(v)) f.SetValue(c, map[v]);
 						if (a != null && a.Any(e => e != null && map.ContainsKey(e)))
 						{
@@ -326,6 +326,15 @@ namespace UnityEngine
 		public Vector3 InverseTransformPoint(Vector3 p) { return Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+
+		/// The world-space box around a box given in this transform's space.
+		internal Bounds WorldBounds(Bounds local)
+		{
+			Bounds b = new Bounds(TransformPoint(local.center), Vector3.zero);
+			for (int i = 0; i < 8; i++)
+				b.Encapsulate(TransformPoint(local.center + Vector3.Scale(local.extents, new Vector3(i % 2 * 2 - 1, i / 2 % 2 * 2 - 1, i / 4 * 2 - 1))));
+			return b;
+		}
 
 		public void Rotate(Vector3 eulerAngles) { localRot = localRot * Quaternion.Euler(eulerAngles); }
 

@@ -17,13 +17,7 @@ namespace UnityEngine
 
 		public virtual Bounds bounds { get { return Box(Vector3.zero, Vector3.one); } }
 
-		protected Bounds Box(Vector3 center, Vector3 size)
-		{
-			Bounds b = new Bounds(transform.TransformPoint(center), Vector3.zero);
-			for (int i = 0; i < 8; i++)
-				b.Encapsulate(transform.TransformPoint(center + Vector3.Scale(size / 2, new Vector3(i % 2 * 2 - 1, i / 2 % 2 * 2 - 1, i / 4 * 2 - 1))));
-			return b;
-		}
+		protected Bounds Box(Vector3 center, Vector3 size) { return transform.WorldBounds(new Bounds(center, size)); }
 	}
 
 	public class BoxCollider : Collider
@@ -104,7 +98,7 @@ namespace UnityEngine
 
 		static List<Collider> All()
 		{
-			return Host.objects.Where(g => g.live).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+			return Host.Live<Collider>().Where(c => c.enabled).ToList();
 		}
 
 		public static void IgnoreCollision(Collider a, Collider b) { ignored.Add(Key(a, b)); ignored.Add(Key(b, a)); }
@@ -151,7 +145,7 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			foreach (Rigidbody r in Host.objects.Where(g => g.live).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
+			foreach (Rigidbody r in Host.Live<Rigidbody>())
 			{
 				if (r.isKinematic) continue;
 				if (r.useGravity) r.velocity += gravity * dt;
