@@ -1,6 +1,6 @@
-// The host's part, played in place of Unity: builds in code what the Mission 1 and menu scenes hold,
-// with the game's real scripts on them, runs the engine stand-in's frame loop, feeds the touches a
-// player would make and prints what the player would see.
+// The host's part, played in place of Unity: registers the menu and Mission 1 as levels, built in code
+// as their scenes would hold them with the game's real scripts on them, loads the menu, runs the engine
+// stand-in's frame loop, feeds the touches a player would make and prints what the player would see.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -56,36 +56,71 @@ static class Program
 		Console.WriteLine("[{0,5:F1}s] {1}: engine {2:F0} rpm (governor {3:F0}), height {4:F1}", Time.time, when, heli.engineRPM, heli.govEngineRPM, heli.transform.position.y);
 	}
 
-	static void Main()
+	// What the player does in the level just loaded; each level's builder sets it.
+	static Action play;
+
+	// A finger pressed and lifted on the button, as the camera shows it.
+	static void Tap(Camera cam, GameObject button)
 	{
-		Console.WriteLine("== Menu, first run");
-		Menu();
-		Host.Reset();
-		Console.WriteLine("== Mission 1");
-		PlayerPrefs.SetInt("lastPlayedMissionIndex", 0); // the level loader, not among these scripts, records the mission flown
-		Mission1();
-		Host.Reset();
-		Console.WriteLine("== Menu again");
-		Menu();
+		Console.WriteLine("[{0,5:F1}s] tap {1}", Time.time, button.name);
+		Vector3 at = cam.WorldToScreenPoint(button.transform.position);
+		Touch(at, TouchPhase.Began);
+		Touch(at, TouchPhase.Ended);
 	}
 
+	static void Main()
+	{
+		Host.levels["Menu"] = Menu;
+		Host.levels["Mission1"] = Mission1;
+		Console.WriteLine("== Menu, first run");
+		Application.LoadLevel("Menu");
+		Host.Frame();
+		play();
+		Console.WriteLine("== Mission 1");
+		play();
+		Console.WriteLine("== Menu again");
+		play();
+	}
+
+	static GameObject Button(string name, Vector3 position)
+	{
+		GameObject button = Obj(name, null, position);
+		Box(button, new Vector3(4, 2, 1), false);
+		button.AddComponent<TouchReceiver>().allowTap = true;
+		return button;
+	}
+
+	// The menu: one page a mission behind the splash; a new player taps the splash, then flies Mission 1.
 	static void Menu()
 	{
 		GameObject menuCam = Obj("Menu Camera", null, Vector3.zero);
 		menuCam.tag = "MainCamera";
-		menuCam.AddComponent<Camera>();
+		Camera cam = menuCam.AddComponent<Camera>();
+		menuCam.AddComponent<TouchInput>().RayLen = 20;
 		CameraMover pages = menuCam.AddComponent<CameraMover>();
 		pages.positions = Enumerable.Range(0, 6).Select(i => new Vector3(i * 20, 0, 0)).ToArray();
 		MissionManager manager = Obj("Mission Manager", null, Vector3.zero).AddComponent<MissionManager>();
 		manager.camMover = pages;
-		Func<string, GameObject[]> buttons = kind => Enumerable.Range(1, 5).Select(i => Obj(kind + i, null, Vector3.zero)).ToArray();
+		GameObject splash = Button("Splash", new Vector3(0, 0, 5));
+		splash.AddComponent<MissionSelectSplashScreen>();
+		Func<string, GameObject[]> buttons = kind => Enumerable.Range(1, 5).Select(i => Button(kind + i, new Vector3(i * 20, 0, 5))).ToArray();
 		manager.flyButtons = buttons("btnFly");
 		manager.lockedButtons = buttons("btnLocked");
 		manager.downloadButtons = buttons("btnDownload");
-		Frames(0.1f);
-		Console.WriteLine("Menu page {0}; buttons on: {1}", pages.GetCurrentPos(),
-			string.Join(", ", manager.flyButtons.Concat(manager.lockedButtons).Concat(manager.downloadButtons).Where(b => b.active).Select(b => b.name)));
-		Console.WriteLine("Saved PlayerPrefs: " + string.Join(", ", PlayerPrefs.All().Select(p => p.Key + "=" + p.Value)));
+		TapLoadLevel fly1 = manager.flyButtons[0].AddComponent<TapLoadLevel>();
+		fly1.missionIndex = 1;
+		fly1.levelName = "Mission1";
+		play = () =>
+		{
+			Frames(0.1f);
+			Console.WriteLine("Menu page {0}; buttons on: {1}", pages.GetCurrentPos(),
+				string.Join(", ", manager.flyButtons.Concat(manager.lockedButtons).Concat(manager.downloadButtons).Where(b => b.active).Select(b => b.name)));
+			Console.WriteLine("Saved PlayerPrefs: " + string.Join(", ", PlayerPrefs.All().Select(p => p.Key + "=" + p.Value)));
+			if (pages.GetCurrentPos() != 0) return;
+			Tap(cam, splash);
+			Console.WriteLine("Menu page {0}", pages.GetCurrentPos());
+			Tap(cam, manager.flyButtons[0]);
+		};
 	}
 
 	static void Mission1()
@@ -170,29 +205,36 @@ static class Program
 		pause.guiCamera = guiCam;
 		pause.dynamics = mission;
 
-		Frames(4);
-		Status("engine spun up", heli);
-		UntilRadioQuiet();
+		// The end screen, the GUI camera's third page, holds the button back to the menu.
+		GameObject menuButton = Button("btnMenu", new Vector3(1200, 0, 0));
+		menuButton.AddComponent<TapLoadLevel>().levelName = "Menu";
 
-		// Throttle up: press the throttle knob and drag it up a few pixels, then hold it there.
-		Vector3 knob = guiCam.camera.WorldToScreenPoint(throttleObj.transform.position);
-		Touch(knob, TouchPhase.Began);
-		Touch(new Vector2(knob.x, knob.y + 7), TouchPhase.Moved);
-		Console.WriteLine("[{0,5:F1}s] throttle at {1:F2}", Time.time, throttle.output.y);
-		for (int i = 0; i < 4; i++) { Frames(1); Status("take-off", heli); }
-		Touch(new Vector2(knob.x, knob.y + 7), TouchPhase.Ended);
-		UntilRadioQuiet();
-
-		for (int i = 1; i < waypoints.Length; i++)
+		play = () =>
 		{
-			// The player flies to the active waypoint; here the helicopter is brought there.
-			heliObj.transform.position = i == 4 ? route[i] + Vector3.down : route[i];
-			heliObj.rigidbody.velocity = Vector3.zero;
-			if (i == 4) for (int s = 0; s < 5; s++) { Frames(s == 0 ? 1 : 6); Status("landed at the airbase", heli); }
+			Frames(4);
+			Status("engine spun up", heli);
 			UntilRadioQuiet();
-		}
-		Frames(6);
-		Console.WriteLine("Saved PlayerPrefs: " + string.Join(", ", PlayerPrefs.All().Select(p => p.Key + "=" + p.Value)));
 
+			// Throttle up: press the throttle knob and drag it up a few pixels, then hold it there.
+			Vector3 knob = guiCam.camera.WorldToScreenPoint(throttleObj.transform.position);
+			Touch(knob, TouchPhase.Began);
+			Touch(new Vector2(knob.x, knob.y + 7), TouchPhase.Moved);
+			Console.WriteLine("[{0,5:F1}s] throttle at {1:F2}", Time.time, throttle.output.y);
+			for (int i = 0; i < 4; i++) { Frames(1); Status("take-off", heli); }
+			Touch(new Vector2(knob.x, knob.y + 7), TouchPhase.Ended);
+			UntilRadioQuiet();
+
+			for (int i = 1; i < waypoints.Length; i++)
+			{
+				// The player flies to the active waypoint; here the helicopter is brought there.
+				heliObj.transform.position = i == 4 ? route[i] + Vector3.down : route[i];
+				heliObj.rigidbody.velocity = Vector3.zero;
+				if (i == 4) for (int s = 0; s < 5; s++) { Frames(s == 0 ? 1 : 6); Status("landed at the airbase", heli); }
+				UntilRadioQuiet();
+			}
+			Frames(6);
+			Console.WriteLine("Saved PlayerPrefs: " + string.Join(", ", PlayerPrefs.All().Select(p => p.Key + "=" + p.Value)));
+			Tap(guiCam.camera, menuButton);
+		};
 	}
 }

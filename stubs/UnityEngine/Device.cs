@@ -40,6 +40,9 @@ namespace UnityEngine
 
 		/// Prints and records the address; nothing is opened.
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); openedURLs.Add(url); }
+
+		/// At the end of this frame the scene is emptied and the level the host registered under that name is built.
+		public static void LoadLevel(string name) { Host.levelToLoad = name; }
 	}
 
 	public static class PlayerPrefs

@@ -34,6 +34,9 @@ namespace UnityEngine
 		static List<Routine> routines = new List<Routine>();
 		static Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 		static float fixedTime;
+		/// The levels by name, each built by the host's builder when Application.LoadLevel asks for it.
+		public static Dictionary<string, Action> levels = new Dictionary<string, Action>();
+		internal static string levelToLoad;
 
 		class Routine { public MonoBehaviour owner; public IEnumerator body; public float wakeAt; public int frame; }
 
@@ -41,8 +44,8 @@ namespace UnityEngine
 		/// PlayerPrefs stay, as on the device.
 		public static void Reset()
 		{
-			foreach (GameObject g in objects.ToList()) Object.DestroyImmediate(g);
-			objects.Clear(); destroys.Clear(); invokes.Clear(); routines.Clear();
+			EmptyScene();
+			levels.Clear(); levelToLoad = null;
 			Time.time = Time.deltaTime = fixedTime = 0; Time.timeScale = 1; Time.frameCount = 0;
 			Random.rng = new System.Random(0);
 			Input.acceleration = Vector3.zero; Input.touches = new Touch[0];
@@ -50,6 +53,12 @@ namespace UnityEngine
 			Application.platform = RuntimePlatform.IPhonePlayer; Application.openedURLs.Clear();
 			Debug.errors.Clear(); GUI.drawn.Clear(); Resources.assets.Clear();
 			AudioListener.pause = false; iPhoneUtils.vibrations = 0;
+		}
+
+		static void EmptyScene()
+		{
+			foreach (GameObject g in objects.ToList()) Object.DestroyImmediate(g);
+			objects.Clear(); destroys.Clear(); invokes.Clear(); routines.Clear();
 			Physics.Reset();
 		}
 
@@ -85,6 +94,12 @@ namespace UnityEngine
 			Input.touches = new Touch[0];
 			foreach (var d in destroys.ToList())
 				if (Time.time >= d.Value - 1e-4f) { destroys.Remove(d); Object.DestroyImmediate(d.Key); }
+			string level = levelToLoad;
+			levelToLoad = null;
+			if (level == null) return;
+			if (!levels.ContainsKey(level)) { Debug.LogError("Level '" + level + "' couldn't be loaded because it has not been registered"); return; }
+			EmptyScene();
+			levels[level]();
 		}
 
 		/// The device sends the game to the background (true) or brings it back (false).

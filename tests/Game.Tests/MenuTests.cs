@@ -9,6 +9,12 @@ public class MenuTests : SceneTest
 
 	void StartMenu()
 	{
+		BuildMenu(true);
+		Host.Run(0.1f);
+	}
+
+	void BuildMenu(bool demo)
+	{
 		GameObject cam = Obj("Menu Camera");
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
@@ -22,7 +28,7 @@ public class MenuTests : SceneTest
 		manager.thingsToDisableWithAmazon = new[] { Obj("preorder") };
 		manager.thingsToEnableWithAmazon = new[] { Obj("amazonOnly") };
 		manager.thingsToEnableWithAmazon[0].active = false;
-		Host.Run(0.1f);
+		manager.isDemoMode = demo;
 	}
 
 	string[] ButtonsOn()
@@ -42,19 +48,35 @@ public class MenuTests : SceneTest
 		Assert.True(manager.thingsToEnableWithAmazon[0].active);
 	}
 
-	[Fact]
-	public void SuccessMovesToTheNextPageWithoutUnlockingInDemoMode()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void AFlyButtonRecordsItsMissionAndAFlownSuccessMovesTheMenuOn(bool demo)
 	{
-		PlayerPrefs.SetInt("mission_1_unlocked", 1);
-		PlayerPrefs.SetInt("lastPlayedMissionIndex", 1);
-		PlayerPrefs.SetInt("lastPlayedMissionSuccess", 1);
-		StartMenu();
+		TouchReceiver menuButton = null;
+		Host.levels["Menu"] = () => BuildMenu(demo);
+		Host.levels["Mission1"] = () => (menuButton = Button("btnMenu", null)).gameObject.AddComponent<TapLoadLevel>().levelName = "Menu";
+		Application.LoadLevel("Menu");
+		Host.Run(0.1f);
+		TouchReceiver fly = manager.flyButtons[0].AddComponent<TouchReceiver>();
+		fly.allowTap = true;
+		TapLoadLevel load = fly.gameObject.AddComponent<TapLoadLevel>();
+		load.missionIndex = 1;
+		load.levelName = "Mission1";
+
+		Tap(fly);
+		Host.Frame();
+		Assert.Equal(1, PlayerPrefs.GetInt("lastPlayedMissionIndex"));
+		Assert.False(manager);
+		PlayerPrefs.SetInt("lastPlayedMissionSuccess", 1);  // as the mission's EndGame saves it
+		Tap(menuButton);
+		Host.Run(0.1f);
 		Assert.Equal(2, pages.GetCurrentPos());
 		Assert.Equal(new Vector3(40, 0, 0), pages.transform.position);
 		Assert.Equal(2, PlayerPrefs.GetInt("lastPlayedMissionIndex"));
 		Assert.False(PlayerPrefs.HasKey("lastPlayedMissionSuccess"));
-		Assert.False(PlayerPrefs.HasKey("mission_2_unlocked"));
-		Assert.Equal(new[] { "fly1", "download2", "download3" }, ButtonsOn());
+		Assert.Equal(!demo, PlayerPrefs.HasKey("mission_2_unlocked"));
+		Assert.Equal(demo ? new[] { "fly1", "download2", "download3" } : new[] { "fly1", "fly2", "locked3" }, ButtonsOn());
 	}
 
 	[Theory]
