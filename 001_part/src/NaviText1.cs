@@ -45,6 +45,7 @@ public class NaviText1 : MonoBehaviour {
     // information like, in 10 mins, destination reached.
     private void showTexts(string[] texts) {
         multi_texts = texts;
+        multi_text_counter = 0;
     }
 
     // make it work with text

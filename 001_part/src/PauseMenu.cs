@@ -38,6 +38,8 @@ public class PauseMenu : MonoBehaviour {
                 break;
             case "btnCalibrate":
                 guiCamera.BroadcastMessage("SetCurrentPos", 3);
+                // The way the device is held now becomes level.
+                dynamics.BroadcastMessage("SetAccelCalibrateInfo", new Vector2(Input.acceleration.x, Input.acceleration.y));
                 break;
         }
     }

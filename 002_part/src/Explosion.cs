@@ -42,9 +42,8 @@ public class Explosion : MonoBehaviour
 				// The final 3 is the upwards modifier, which makes bodies get thrown upward.
 				collider.rigidbody.AddExplosionForce(this.power, position, this.radius, 3f);
 			}
-			// Sends ApplyDamage, not Damage, and only to the collider's own object, not its
-			// parents.
-			collider.collider.SendMessage("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
+			// Sends Damage only to the collider's own object, not its parents.
+			collider.collider.SendMessage("Damage", (float)this.damage, SendMessageOptions.DontRequireReceiver);
 			num = checked(num + 1);
 		}
 	}

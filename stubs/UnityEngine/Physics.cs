@@ -107,12 +107,13 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray.origin, ray.direction, out hit, distance); }
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit) { return Raycast(start, end - start, out hit, (end - start).magnitude); }
 
-		/// The nearest collider the ray enters within distance; a collider the ray starts inside is not hit, as in Unity.
+		/// The nearest collider the ray enters within distance; a collider the ray starts inside is not hit, nor
+		/// one on layer 2 ("Ignore Raycast"), as in Unity.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance)
 		{
 			hit = new RaycastHit { distance = Mathf.Infinity };
 			Vector3 d = direction.normalized;
-			foreach (Collider c in All())
+			foreach (Collider c in All().Where(c => c.gameObject.layer != 2))
 			{
 				Bounds b = c.bounds;
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;

@@ -55,6 +55,7 @@ public class EffectTests : SceneTest
 		GameObject body = Obj("Body", null, 2, 0, 0);
 		Box(body);
 		body.AddComponent<Rigidbody>().useGravity = false;
+		LifeControl life = body.AddComponent<LifeControl>();
 		Obj("Blast").AddComponent<Explosion>();
 		GameObject broken = Obj("Broken", null, 10, 0, 0);
 		Obj("Piece", broken, 10.3f, 0, 0);
@@ -71,6 +72,7 @@ public class EffectTests : SceneTest
 		FadeLight unlit = Obj("Unlit").AddComponent<FadeLight>();
 		Host.Run(0.2f);
 		Assert.True(body.rigidbody.velocity.x > 0 && body.rigidbody.velocity.y > 0);
+		Assert.Equal(60, life.myHealth);
 		Rigidbody piece = broken.transform.Find("Piece").rigidbody;
 		Assert.InRange(piece.mass, 0.1f, 1);
 		Assert.NotNull(piece.GetComponent<BoxCollider>());

@@ -41,10 +41,16 @@ public class PauseTests : MissionTest
 		Assert.Equal(shots, Shots());
 		Assert.Empty(Labels());
 
+		HeadLook head = cockpit.AddComponent<HeadLook>();
+		head.touchInput = heli.joyRudder;
+		head.Sensitivity = 50;
+		Input.acceleration = new Vector3(0.3f, -0.4f, 0);
 		Tap(calibrate);
 		Assert.Equal(3, guiPages.GetCurrentPos());
 		Tap(resume);
 		Run(1);
+		Assert.True(Vector3.Angle(heliObj.transform.up, Vector3.up) < 0.5f);
+		Assert.True(Vector3.Angle(head.transform.forward, heliObj.transform.forward) < 0.5f);
 		Assert.False(AudioListener.pause);
 		Assert.Equal(0, guiPages.GetCurrentPos());
 		Assert.True(Shots() > shots);

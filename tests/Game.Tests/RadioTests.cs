@@ -39,5 +39,8 @@ public class RadioTests : SceneTest
 		go.BroadcastMessage("ResumeNow");
 		Host.Frame();
 		Assert.Equal("cde", Labels()[0]);
+		go.BroadcastMessage("showTexts", new[] { "xy", "z" });
+		Host.Run(0.7f);
+		Assert.Equal("xy", Labels()[0]);
 	}
 }
