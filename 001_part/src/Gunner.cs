@@ -66,10 +66,10 @@ public class Gunner : MonoBehaviour {
 	bool CanSeeTarget () {
 		if (target == null) return false ;
 				
-		// Inside attackRange the target counts as seen even through walls; beyond it, the linecast
-		// must hit the target itself.
-		if(Vector3.Distance(transform.position, target.position) < attackRange) {
-			return true;
+		// Beyond attackRange the target is never seen; inside it, the linecast must hit the target
+		// itself.
+		if(Vector3.Distance(transform.position, target.position) >= attackRange) {
+			return false;
 		}
 
 		RaycastHit hit;

@@ -55,7 +55,7 @@ public class LifeControl : MonoBehaviour {
 		
 		// Can follow the fire stage, so objectOnFire runs a second time on destruction.
 		if (myHealth < destroyThreshold && status != 2.0f) {
-			if (missionControl) missionControl.BroadcastMessage("EndGameDeath", 0.0f);
+			if (endGameWhenDestroyed && missionControl) missionControl.BroadcastMessage("EndGameDeath", 0.0f);
 			objectOnFire();
 			BroadcastMessage("Destroyed");
 			status = 2.0f;

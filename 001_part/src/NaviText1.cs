@@ -102,10 +102,10 @@ public class NaviText1 : MonoBehaviour {
         if (isDisplaying) { 
             Rect rect = new Rect(Screen.width * viewPort.x, Screen.height * viewPort.y, 
                                  Screen.width * viewPort.width, Screen.height * viewPort.height);
-            Utils.DrawOutline(rect, textToDisplay, guiStyle, Color.black, Color.yellow);
             if(isEnabledTextures && (multi_textures != null) && (textureToDisplay != null)) {
                 GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), textureToDisplay);
             }
+            Utils.DrawOutline(rect, textToDisplay, guiStyle, Color.black, Color.yellow);
         }
 
     }

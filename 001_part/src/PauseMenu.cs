@@ -15,8 +15,8 @@ public class PauseMenu : MonoBehaviour {
         
         if (pause) {
             CameraMover cameraMover = guiCamera.GetComponent<CameraMover>();
-            // The position saved here is the one PauseGame goes back to on resume. The in-game
-            // pause button does not save it.
+            // The position saved here is the one PauseGame goes back to on resume; PauseGame saves
+            // it too, for the in-game pause button.
             prevPos = cameraMover.GetCurrentPos();
             BroadcastMessage("PauseGame", true);
             Time.timeScale = 0f;
@@ -48,6 +48,7 @@ public class PauseMenu : MonoBehaviour {
 
         AudioListener.pause = pause;
         if (pause) {
+            prevPos = guiCamera.GetComponent<CameraMover>().GetCurrentPos();
             guiCamera.BroadcastMessage("SetCurrentPos", 1);
             dynamics.BroadcastMessage("PauseNow");
         }

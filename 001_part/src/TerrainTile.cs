@@ -13,7 +13,7 @@ public class TerrainTile : MonoBehaviour
 	private Renderer	terrainRenderer;
 	private bool		visible = false;
 	
-	private Vector3[]	treeObjPos;
+	private Vector3[]	treeObjPos = new Vector3[0];	// stays empty without map or mesh
 	private GameObject[]	treeObjs;
 	private TerrainTileParent	tp;	// pronounced "T.P." as you might find in many shopping complex
 	int			counter = 0;
@@ -60,7 +60,7 @@ public class TerrainTile : MonoBehaviour
 			}
 			
 			// The first pass only counts, so the array can be sized before positions are measured.
-			// Slots for spots whose raycast misses keep the default zero vector.
+			// Spots whose raycast misses are cut off the end afterwards.
 			treeObjPos = new Vector3[ cnt ];	// local memory address for unit moving transforms
 			
 			int c = 0;
@@ -84,6 +84,7 @@ public class TerrainTile : MonoBehaviour
 					}
 				}
 			}
+			System.Array.Resize(ref treeObjPos, c);
 		}
 
 		treeObjs = new GameObject[treeObjPos.Length];
@@ -116,11 +117,11 @@ public class TerrainTile : MonoBehaviour
 	public void cleanDummy()
 	{
 		// cleanse
-		foreach (Transform child in transform)
+		for (int i = transform.childCount - 1; i >= 0; i--)
 		{
         	// Removes every child, including the loaded mesh and any trees, immediately rather
-        	// than at frame end.
-        	DestroyImmediate ( child.gameObject );
+        	// than at frame end; from the last, so none is skipped.
+        	DestroyImmediate ( transform.GetChild(i).gameObject );
 		}
 	}
 	
@@ -151,7 +152,7 @@ public class TerrainTile : MonoBehaviour
 		if (instance != null)
 		{
 			// The same prefab is already loaded, so it is kept rather than reinstantiated.
-			if (loadedGameObj.name == instance.name)
+			if (loadedGameObj.name + "(Clone)" == instance.name)
 				return;
 			
 			Destroy ( instance );

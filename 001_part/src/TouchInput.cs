@@ -54,12 +54,13 @@ public class TouchInput : MonoBehaviour
 		{
 			foreach (Touch touch in Input.touches) {
 			    // Finger ids at or above touchLimit are dropped because the arrays hold two slots.
-			    // Stationary and cancelled phases send nothing.
+			    // Stationary phases send nothing; a cancelled touch ends as a lifted one.
 			    if (touch.fingerId < touchLimit ) {
 			        switch (touch.phase) {
 			            case TouchPhase.Began:	touchDown (touch.fingerId, touch.position);	break;
 			            case TouchPhase.Moved:	touchMove (touch.fingerId, touch.position);	break;
 			            case TouchPhase.Ended:	touchUp	  (touch.fingerId, touch.position);	break;
+			            case TouchPhase.Canceled:	touchUp	  (touch.fingerId, touch.position);	break;
 			        }
 			    }
 			}

@@ -10,7 +10,7 @@ public class Utils
 	/// </summary>
 	public static void DrawOutline( Rect position, string text, GUIStyle style, Color outColor, Color inColor)
 	{
-	    GUIStyle backupStyle = style;
+	    Color backupColor = style.normal.textColor;
         style.normal.textColor = outColor;
         position.x -= 1.0f * outLineFactor;
         GUI.Label (position, text, style);
@@ -25,7 +25,7 @@ public class Utils
         style.normal.textColor = inColor;
         GUI.Label (position, text, style);
         
-        style = backupStyle;
+        style.normal.textColor = backupColor;
 	}
 
 }

@@ -62,6 +62,8 @@ public class HUDScript : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
+		// Each pass starts with the markers off, so they show only for targets still in range.
+		leftArrowTexture.enabled = rightArrowTexture.enabled = neutralTexture.enabled = false;
 		if (this.centerObject != null)
 		{
 			DrawHighlightForTag(this.enemyTag);

@@ -144,8 +144,8 @@ public class SimAerodynamic : MonoBehaviour
 		this.YawTorque = Mathf.Pow(0f - this.ctrlYaw, 3f) * this.Yaw_sens * num;
 		this.RollTorque = Mathf.Pow(0f - this.ctrlRoll, 3f) * this.Roll_sens * num;
 		rigidbody.AddForce(this.dragVector + this.liftVector + this.thurstVector + this.dragVectorAB);
-		// This slide force acts along world X, not along the aircraft's local side axis.
-		rigidbody.AddForce(this.angleOfSlide * this.slideConstant, 0f, 0f);
+		// The slide force acts along the aircraft's local side axis.
+		rigidbody.AddRelativeForce(this.angleOfSlide * this.slideConstant, 0f, 0f);
 		// Slide angle also feeds yaw torque, alongside the yaw input.
 		rigidbody.AddRelativeTorque(this.PitchTorque, this.angleOfSlide * this.slideTurnConstant + this.YawTorque, this.RollTorque);
 	}

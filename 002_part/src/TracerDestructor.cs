@@ -30,10 +30,9 @@ public class TracerDestructor : MonoBehaviour
 			{
 				UnityEngine.Object.Instantiate(this.splash, base.gameObject.transform.position, Quaternion.identity);
 			}
-			// Damage goes down to children and up to parents, and both messages include the hit
-			// object.
+			// Damage goes down to the hit object and its children, and up to its parents.
 			other.BroadcastMessage("Damage", this.damage, SendMessageOptions.DontRequireReceiver);
-			other.SendMessageUpwards("Damage", this.damage, SendMessageOptions.DontRequireReceiver);
+			if (other.transform.parent != null) other.transform.parent.SendMessageUpwards("Damage", this.damage, SendMessageOptions.DontRequireReceiver);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
 	}

@@ -292,7 +292,9 @@ namespace UnityEngine
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+		public Transform GetChild(int index) { return children[index]; }
+		// Walks the live child list by index, as the engine does.
+		public IEnumerator GetEnumerator() { for (int i = 0; i < children.Count; i++) yield return children[i]; }
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }

@@ -56,6 +56,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 f) { force += f; }
 		public void AddForce(float x, float y, float z) { force += new Vector3(x, y, z); }
+		public void AddRelativeForce(float x, float y, float z) { force += transform.TransformDirection(new Vector3(x, y, z)); }
 		public void AddRelativeTorque(float x, float y, float z) { torque += transform.TransformDirection(new Vector3(x, y, z)); }
 
 		public void AddExplosionForce(float power, Vector3 position, float radius, float upwardsModifier = 0)

@@ -76,9 +76,9 @@ public class CombatTests : SceneTest
 		Assert.Equal("Enemy", sentryObj.tag);
 
 		Object.Destroy(far);
-		near.transform.position = new Vector3(0, 0, 60);
-		GameObject wall = Obj("wall", null, 0, 0, 40);
-		Box(wall, 20);
+		near.transform.position = new Vector3(0, 0, 25);
+		GameObject wall = Obj("wall", null, 0, 0, 12);
+		Box(wall, 10);
 		Host.Run(0.1f);
 		int shots = Count("Bullet");
 		Host.Run(0.5f);
@@ -86,9 +86,12 @@ public class CombatTests : SceneTest
 		Assert.Equal("Untagged", gunnerObj.tag);
 		Assert.Equal("Untagged", sentryObj.tag);
 		Object.Destroy(wall);
-		near.transform.position = new Vector3(0, 0, 25);
 		Host.Run(0.2f);
+		Assert.Equal("Enemy", gunnerObj.tag);
 		Assert.Equal("Enemy", sentryObj.tag);
+		near.transform.position = new Vector3(0, 0, 60);
+		Host.Run(0.2f);
+		Assert.Equal("Untagged", gunnerObj.tag);
 	}
 
 	[Fact]
@@ -101,6 +104,7 @@ public class CombatTests : SceneTest
 		GameObject player = Obj("Player");
 		player.tag = "Player";
 		LifeControl life = player.AddComponent<LifeControl>();
+		life.missionControl = Obj("Mission");
 		life.lifeBar = Obj("Bar");
 		life.lifeBar.AddComponent<LifeBar>().theBar = Obj("Fill", life.lifeBar);
 		life.smokeParticle = Obj("Smoke");
@@ -121,6 +125,7 @@ public class CombatTests : SceneTest
 		Host.Frame();
 		Assert.Equal(0.15f, life.lifeBar.GetComponent<LifeBar>().theBar.transform.localScale.x, 3);
 		Assert.Contains("BroadcastMessage Destroyed has no receiver!", Debug.errors);
+		Assert.DoesNotContain("BroadcastMessage EndGameDeath has no receiver!", Debug.errors);
 	}
 
 	[Fact]

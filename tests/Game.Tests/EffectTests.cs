@@ -21,7 +21,7 @@ public class EffectTests : SceneTest
 		t.splash = Prefab("Splash");
 		Host.Run(0.5f);
 		Assert.False(tracer);
-		Assert.Equal(90, life.myHealth);
+		Assert.Equal(95, life.myHealth);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Splash"));
 
 		BombScript[] bombs = new BombScript[2];
@@ -39,7 +39,7 @@ public class EffectTests : SceneTest
 		Host.Run(2);
 		Assert.False(bombs[0]);
 		Assert.True(bombs[1]);
-		Assert.Equal(70, life.myHealth);
+		Assert.Equal(75, life.myHealth);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Explosion"));
 		GameObject idle = Obj("Idle tracer");
 		idle.AddComponent<TracerDestructor>();

@@ -66,6 +66,7 @@ public class MissionGenericTests : MissionTest
 		StartMission();
 		LifeControl life = heliObj.AddComponent<LifeControl>();
 		life.missionControl = root;
+		life.endGameWhenDestroyed = true;
 		Run(3.5f);
 		heliObj.BroadcastMessage("Damage", 1000f);
 		Run(0.1f);

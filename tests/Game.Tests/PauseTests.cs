@@ -12,13 +12,14 @@ public class PauseTests : MissionTest
 		BuildMission(1);
 		GameObject bullet = Host.Prefab("Bullet");
 		bullet.tag = "Bullet";
+		bullet.layer = 2;
 		Box(bullet, 0.1f);
 		bullet.AddComponent<Rigidbody>().useGravity = false;
 		GameObject gun = Obj("Gunner", root, 50, 0, 0);
 		gunner = gun.AddComponent<Gunner>();
 		gunner.mainObject = gun;
 		gun.AddComponent<MachineGun>().projectile = bullet.rigidbody;
-		Obj("Aim spot", null, 50, 0, 20).tag = "FriendlyAimSpot";
+		Box(Obj("Aim spot", null, 50, 0, 20)).tag = "FriendlyAimSpot";
 	}
 
 	[Fact]

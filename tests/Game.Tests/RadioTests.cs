@@ -15,11 +15,11 @@ public class RadioTests : SceneTest
 		go.BroadcastMessage("showTexts", new[] { "ab", "cde" });
 		Host.Frame();
 		Assert.Equal(new[] { "ab", "ab", "ab", "ab", "ab" }, Labels());
-		Assert.Equal(new[] { 239f, 241f, 240f, 240f, 240f }, GUI.drawn.Take(5).Select(d => d.rect.x));
-		Assert.Equal(new[] { 160f, 160f, 159f, 161f, 160f }, GUI.drawn.Take(5).Select(d => d.rect.y));
-		Assert.Equal(Color.black, GUI.drawn[3].color);
-		Assert.Equal(Color.yellow, GUI.drawn[4].color);
-		Assert.Equal(picture, GUI.drawn[5].texture);
+		Assert.Equal(new[] { 239f, 241f, 240f, 240f, 240f }, GUI.drawn.Skip(1).Take(5).Select(d => d.rect.x));
+		Assert.Equal(new[] { 160f, 160f, 159f, 161f, 160f }, GUI.drawn.Skip(1).Take(5).Select(d => d.rect.y));
+		Assert.Equal(Color.black, GUI.drawn[4].color);
+		Assert.Equal(Color.yellow, GUI.drawn[5].color);
+		Assert.Equal(picture, GUI.drawn[0].texture);
 		Host.Run(0.4f);
 		Assert.Equal("ab", Labels()[0]);
 		Host.Frame();

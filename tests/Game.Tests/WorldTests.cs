@@ -43,12 +43,16 @@ public class WorldTests : SceneTest
 		tank.transform.position = new Vector3(15, 0, 5);
 		GameObject.FindWithTag("Neutral").tag = "Untagged";
 		Host.Frame();
+		Assert.False(hud.neutralTexture.enabled);
 		Assert.False(shadow.shadowGameObject.renderer.enabled);
 		Assert.Equal(460, GUI.drawn[0].rect.x);
 		Assert.True(hud.rightArrowTexture.enabled && !hud.leftArrowTexture.enabled);
 		tank.transform.position = new Vector3(-15, 0, 5);
 		Host.Frame();
 		Assert.True(hud.leftArrowTexture.enabled && !hud.rightArrowTexture.enabled);
+		tank.transform.position = new Vector3(-50, 0, 5);
+		Host.Frame();
+		Assert.False(hud.leftArrowTexture.enabled);
 	}
 
 	[Fact]
@@ -74,7 +78,9 @@ public class WorldTests : SceneTest
 		ground.AddComponent<Renderer>();
 		ground.AddComponent<MeshCollider>();
 		TerrainTile t = tile.AddComponent<TerrainTile>();
+		Obj("Tile without mesh", parent.gameObject).AddComponent<TerrainTile>();
 		Host.Frame();
+		Assert.Empty(Debug.errors);
 		GameObject[] trees = GameObject.FindGameObjectsWithTag("Tree");
 		Assert.Equal(new Vector3(10, 0, 20), trees[0].transform.position);
 		Assert.Equal(new Vector3(30, 0, 30), trees[1].transform.position);
@@ -105,7 +111,14 @@ public class WorldTests : SceneTest
 		plane.BroadcastMessage("update_ctrlPitch", 0.5f);
 		plane.BroadcastMessage("update_ctrlRoll", 0.5f);
 		plane.BroadcastMessage("update_ctrlYaw", -1f);
+		Rigidbody glider = Obj("Glider").AddComponent<Rigidbody>();
+		glider.useGravity = false;
+		glider.transform.rotation = Quaternion.Euler(0, 90, 0);
+		glider.velocity = new Vector3(50, 0, -5);
+		glider.gameObject.AddComponent<SimAerodynamic>();
 		Host.Frame();
+		Assert.Equal(50, glider.velocity.x, 3);
+		Assert.True(glider.velocity.z < -5);
 		Assert.Equal(Mathf.Atan2(5, 50) * 2 * 2525, aero.liftForce, 0);
 		Assert.Equal(Mathf.Atan2(5, 50) * Mathf.Atan2(5, 50) * 5 * 2525, aero.dragForce, 0);
 		Assert.Equal(10000, aero.thurstForce);
