@@ -28,10 +28,9 @@ public class BombScript : MonoBehaviour
 		// deferred Destroy removes the bomb.
 		if (!this.isExploded)
 		{
-			int num = collision.gameObject.layer;
 			// Only contact with an object on layer 9 sets the bomb off; other contacts leave it
 			// live.
-			if (num == 9)
+			if (collision.gameObject.layer == 9)
 			{
 				this.isExploded = true;
 				ContactPoint contactPoint = collision.contacts[0];
@@ -51,20 +50,11 @@ public class BombScript : MonoBehaviour
 				// Destroy is deferred to the end of the frame, so the area damage below still
 				// runs.
 				UnityEngine.Object.Destroy(base.gameObject);
-				Collider[] array = Physics.OverlapSphere(contactPoint.point, this.damageRadius);
-				int num2 = 0;
-				Collider[] array2 = array;
-				int length = array2.Length;
-				checked
+				foreach (Collider collider in Physics.OverlapSphere(contactPoint.point, this.damageRadius))
 				{
-					while (num2 < length)
-					{
-						Collider collider = array2[num2];
-						// Each collider in the radius is messaged separately, so an object with
-						// several colliders gets Damage once per collider.
-						collider.SendMessageUpwards("Damage", this.Damage, SendMessageOptions.DontRequireReceiver);
-						num2++;
-					}
+					// Each collider in the radius is messaged separately, so an object with
+					// several colliders gets Damage once per collider.
+					collider.SendMessageUpwards("Damage", this.Damage, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}

@@ -25,16 +25,10 @@ public class Explosion : MonoBehaviour
 	public virtual void Start()
 	{
 		Vector3 position = base.transform.position;
-		Collider[] array = Physics.OverlapSphere(position, this.radius);
-		int num = 0;
-		Collider[] array2 = array;
-		int length = array2.Length;
-		while (num < length)
+		foreach (Collider collider in Physics.OverlapSphere(position, this.radius))
 		{
-			Collider collider = array2[num];
 			if (!collider)
 			{
-				num = checked(num + 1);
 				continue;
 			}
 			if (collider.rigidbody)
@@ -43,8 +37,7 @@ public class Explosion : MonoBehaviour
 				collider.rigidbody.AddExplosionForce(this.power, position, this.radius, 3f);
 			}
 			// Sends Damage only to the collider's own object, not its parents.
-			collider.collider.SendMessage("Damage", (float)this.damage, SendMessageOptions.DontRequireReceiver);
-			num = checked(num + 1);
+			collider.SendMessage("Damage", (float)this.damage, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

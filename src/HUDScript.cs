@@ -55,9 +55,8 @@ public class HUDScript : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.FindWithTag(this.playerTag);
 		// An object tagged playerTag must exist at Start, or this throws.
-		this.centerObject = gameObject.transform;
+		this.centerObject = GameObject.FindWithTag(this.playerTag).transform;
 	}
 
 	public virtual void OnGUI()
@@ -74,19 +73,16 @@ public class HUDScript : MonoBehaviour
 
 	public virtual void DrawHighlightForTag(string Tag)
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag(Tag);
-		GameObject[] array2 = array;
-		int length = array2.Length;
-		for (int i = 0; i < length; i++)
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag(Tag))
 		{
-			float num2 = Vector3.Distance(this.centerObject.transform.position, array2[i].transform.position);
+			float distance = Vector3.Distance(this.centerObject.transform.position, go.transform.position);
 			// Skips any object with the player's name, not just the player, and anything at or
 			// beyond TagMinimumDistance.
-			if (!(array2[i].name == this.centerObject.gameObject.name) && !(num2 >= this.TagMinimumDistance))
+			if (!(go.name == this.centerObject.gameObject.name) && !(distance >= this.TagMinimumDistance))
 			{
 				// The arrow and neutral textures are shared, so the last target processed in a
 				// pass sets their state.
-				highlightTarget(array2[i], Tag);
+				highlightTarget(go, Tag);
 			}
 		}
 	}
@@ -94,23 +90,23 @@ public class HUDScript : MonoBehaviour
 	public virtual void highlightTarget(GameObject go, string Tag)
 	{
 		cam = Camera.main;
-		Vector3 vector3 = go.transform.position - cam.transform.position;
+		Vector3 toTarget = go.transform.position - cam.transform.position;
 		// +1 or -1 gives the side of the target; it is used only when the target is behind the
 		// camera.
-		float num = AngleDir(vector3, cam.transform.forward, cam.transform.up);
-		float num2 = Vector3.Dot(cam.transform.forward, vector3);
-		Vector3 vector = cam.WorldToScreenPoint(go.transform.position);
-		float num3 = vector.x;
+		float side = AngleDir(toTarget, cam.transform.forward, cam.transform.up);
+		float facing = Vector3.Dot(cam.transform.forward, toTarget);
+		Vector3 screenPoint = cam.WorldToScreenPoint(go.transform.position);
+		float labelX = screenPoint.x;
 		// Flips y because screen points start at the bottom-left and GUI rects start at the
 		// top-left.
-		float num4 = (float)Screen.height - vector.y;
+		float labelY = Screen.height - screenPoint.y;
 		// In front of the camera, the label is clamped on screen with 20 px kept at the right and
 		// bottom, and an arrow shows when clamped left or right.
-		if (!(num2 <= 0f))
+		if (!(facing <= 0f))
 		{
-			if (!(num3 >= 0f))
+			if (!(labelX >= 0f))
 			{
-				num3 = 0f;
+				labelX = 0f;
 				leftArrowTexture.enabled = true;
 				rightArrowTexture.enabled = false;
 			}
@@ -118,13 +114,13 @@ public class HUDScript : MonoBehaviour
 			{
 				leftArrowTexture.enabled = false;
 			}
-			if (!(num4 >= 0f))
+			if (!(labelY >= 0f))
 			{
-				num4 = 0f;
+				labelY = 0f;
 			}
-			if (!(num3 <= (float)Screen.width - 20f))
+			if (!(labelX <= Screen.width - 20f))
 			{
-				num3 = (float)(Screen.width - 20);
+				labelX = Screen.width - 20;
 				leftArrowTexture.enabled = false;
 				rightArrowTexture.enabled = true;
 			}
@@ -132,12 +128,12 @@ public class HUDScript : MonoBehaviour
 			{
 				rightArrowTexture.enabled = false;
 			}
-			if (!(num4 <= (float)Screen.height - 20f))
+			if (!(labelY <= Screen.height - 20f))
 			{
-				num4 = (float)(Screen.height - 20);
+				labelY = Screen.height - 20;
 			}
 		}
-		else if (!(num <= 0f))
+		else if (!(side <= 0f))
 		{
 			leftArrowTexture.enabled = true;
 			rightArrowTexture.enabled = false;
@@ -147,32 +143,32 @@ public class HUDScript : MonoBehaviour
 			leftArrowTexture.enabled = false;
 			rightArrowTexture.enabled = true;
 		}
-		float num5 = num3 / (float)Screen.width;
+		float viewportX = labelX / Screen.width;
 		// Viewport coordinates from 0 to 1, starting bottom-left; x 480 on a 960 px screen gives
 		// 0.5.
-		float num6 = ((float)Screen.height - num4) / (float)Screen.height;
+		float viewportY = (Screen.height - labelY) / Screen.height;
 		// Shows ten times the world distance, rounded: 12.34 units reads 123m.
-		float num7 = Mathf.Round(Vector3.Distance(centerObject.position, go.transform.position) * 10f);
-		if (!(num2 <= 0f))
+		float metres = Mathf.Round(Vector3.Distance(centerObject.position, go.transform.position) * 10f);
+		if (!(facing <= 0f))
 		{
-			GUIStyle gUIStyle = new GUIStyle();
-			gUIStyle.fontStyle = FontStyle.Bold;
+			GUIStyle style = new GUIStyle();
+			style.fontStyle = FontStyle.Bold;
 			if (Tag == friendlyTag)
 			{
-				gUIStyle.normal.textColor = friendlyColor;
-				GUI.Label(new Rect(num3, num4, 100f, 100f), go.name, gUIStyle);
+				style.normal.textColor = friendlyColor;
+				GUI.Label(new Rect(labelX, labelY, 100f, 100f), go.name, style);
 			}
 			else if (Tag == neutralTag)
 			{
 				neutralTexture.enabled = true;
-				gUIStyle.normal.textColor = neutralColor;
-				DrawOutline(new Rect(num3, num4, 100f, 100f), num7 + "m", gUIStyle, Color.black, Color.yellow);
-				neutralTexture.gameObject.transform.position = new Vector3(num5, num6, 0f);
+				style.normal.textColor = neutralColor;
+				DrawOutline(new Rect(labelX, labelY, 100f, 100f), metres + "m", style, Color.black, Color.yellow);
+				neutralTexture.gameObject.transform.position = new Vector3(viewportX, viewportY, 0f);
 			}
 			else
 			{
-				gUIStyle.normal.textColor = enemyColor;
-				GUI.Label(new Rect(num3, num4, 100f, 100f), go.name, gUIStyle);
+				style.normal.textColor = enemyColor;
+				GUI.Label(new Rect(labelX, labelY, 100f, 100f), go.name, style);
 			}
 		}
 		else
@@ -205,10 +201,10 @@ public class HUDScript : MonoBehaviour
 
 	public virtual float AngleDir(Vector3 fwd, Vector3 targetDir, Vector3 up)
 	{
-		Vector3 lhs = Vector3.Cross(fwd, targetDir);
-		float num = Vector3.Dot(lhs, up);
+		Vector3 perp = Vector3.Cross(fwd, targetDir);
+		float dir = Vector3.Dot(perp, up);
 		// Returns 1, -1 or 0 from the sign of the cross product along up; parallel vectors give 0.
-		return (num <= 0f) ? ((!(num >= 0f)) ? (-1f) : 0f) : 1f;
+		return (dir <= 0f) ? ((!(dir >= 0f)) ? (-1f) : 0f) : 1f;
 	}
 
 	public virtual void Main()

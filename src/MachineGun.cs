@@ -79,7 +79,7 @@ public class MachineGun : MonoBehaviour
 				return;
 			}
 			this.enabled = false;
-			if ((bool)this.audio)
+			if (this.audio)
 			{
 				this.audio.loop = false;
 			}
@@ -114,7 +114,7 @@ public class MachineGun : MonoBehaviour
 			// fires two shots in one call.
 			while (!(this.nextFireTime >= Time.time) && this.bulletsLeft != 0)
 			{
-				if ((bool)this.muzzleFlash)
+				if (this.muzzleFlash)
 				{
 					this.muzzleFlash.SetActiveRecursively(true);
 				}
@@ -130,21 +130,19 @@ public class MachineGun : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator FireOneShot()
 	{
-		Rigidbody rigidbody = (Rigidbody)UnityEngine.Object.Instantiate(this.projectile, this.transform.position, this.transform.rotation);
+		Rigidbody bullet = (Rigidbody)UnityEngine.Object.Instantiate(this.projectile, this.transform.position, this.transform.rotation);
 		if (this.colliderToIgnore != null)
 		{
-			Physics.IgnoreCollision(rigidbody.collider, this.colliderToIgnore);
+			Physics.IgnoreCollision(bullet.collider, this.colliderToIgnore);
 		}
-		int num = 0;
-		while (num < this.collidersToIgnore.Length)
+		foreach (Collider other in this.collidersToIgnore)
 		{
-			Physics.IgnoreCollision(rigidbody.collider, this.collidersToIgnore[num]);
-			num = checked(num + 1);
+			Physics.IgnoreCollision(bullet.collider, other);
 		}
-		rigidbody.rigidbody.AddForce(this.transform.TransformDirection(Vector3.forward) * this.bulletForce);
+		bullet.AddForce(this.transform.TransformDirection(Vector3.forward) * this.bulletForce);
 		if (!this.unlimited)
 		{
-			this.bulletsLeft = checked(this.bulletsLeft - 1);
+			this.bulletsLeft--;
 		}
 		this.m_LastFrameShot = Time.frameCount;
 		this.enabled = true;
@@ -154,7 +152,7 @@ public class MachineGun : MonoBehaviour
 			StartCoroutine(Reload());
 		}
 		yield return new WaitForSeconds(1f);
-		if ((bool)this.muzzleFlash)
+		if (this.muzzleFlash)
 		{
 			this.muzzleFlash.SetActiveRecursively(false);
 		}
@@ -162,7 +160,7 @@ public class MachineGun : MonoBehaviour
 
 	public virtual IEnumerator Reload()
 	{
-		if ((bool)this.muzzleFlash)
+		if (this.muzzleFlash)
 		{
 			this.muzzleFlash.SetActiveRecursively(false);
 		}
@@ -174,7 +172,7 @@ public class MachineGun : MonoBehaviour
 		{
 			if (this.clips != -1)
 			{
-				this.clips = checked(this.clips - 1);
+				this.clips--;
 			}
 			this.bulletsLeft = this.bulletsPerClip;
 		}

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -62,16 +61,15 @@ public class SentryGun : MonoBehaviour
 			return;
 		}
 		this.mainObject.tag = this.myTag;
-		Vector3 position = this.target.position;
-		Quaternion quaternion = Quaternion.LookRotation(position - this.transform.position, Vector3.up);
+		Quaternion rotation = Quaternion.LookRotation(this.target.position - this.transform.position, Vector3.up);
 		// A factor of 40 per second turns almost at once: at 60 fps each frame covers about
 		// two-thirds of the remaining angle.
-		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, quaternion, Time.deltaTime * 40);
+		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, rotation, Time.deltaTime * 40);
 		Vector3 forward = this.transform.TransformDirection(Vector3.forward);
-		Vector3 v = this.target.position - this.transform.position;
+		Vector3 toTarget = this.target.position - this.transform.position;
 		// Fire is sent only when the barrel points within shootAngleDistance degrees of the
 		// target.
-		if (!(Vector3.Angle(forward, v) >= this.shootAngleDistance))
+		if (!(Vector3.Angle(forward, toTarget) >= this.shootAngleDistance))
 		{
 			// Sent with the default options, so a component on this GameObject must handle Fire.
 			SendMessage("Fire");
@@ -80,22 +78,17 @@ public class SentryGun : MonoBehaviour
 
 	public virtual bool CanSeeTarget()
 	{
-		bool result;
 		if (Vector3.Distance(this.transform.position, this.target.position) >= this.attackRange)
 		{
-			result = false;
+			return false;
 		}
-		else
+		RaycastHit hitInfo;
+		if (Physics.Linecast(this.transform.position, this.target.position, out hitInfo))
 		{
-			result = false;
-			RaycastHit hitInfo = default(RaycastHit);
-			if (Physics.Linecast(this.transform.position, this.target.position, out hitInfo))
-			{
-				// Linecast reports the first hit, so anything in between blocks the view.
-				result = hitInfo.transform == this.target;
-			}
+			// Linecast reports the first hit, so anything in between blocks the view.
+			return hitInfo.transform == this.target;
 		}
-		return result;
+		return false;
 	}
 
 	public virtual void Main()

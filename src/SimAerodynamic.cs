@@ -93,7 +93,7 @@ public class SimAerodynamic : MonoBehaviour
 	{
 		// Roll is stored negated; after the negation in FixedUpdate, roll torque has the sign of
 		// val while pitch and yaw torques have the opposite sign.
-		this.ctrlRoll = 0f - val;
+		this.ctrlRoll = -val;
 	}
 
 	public virtual void update_ctrlPitch(float val)
@@ -137,12 +137,12 @@ public class SimAerodynamic : MonoBehaviour
 		this.dragVectorAB = (-transform.forward) * this.dragForceAB;
 		this.thurstForce = this.ctrlThrottle * this.throttle_sens;
 		this.thurstVector = transform.forward * this.thurstForce;
-		float num = 2f;
+		float torqueScale = 2f;
 		// Cubing keeps the sign and softens small inputs: input 0.5 gives 0.125 of full torque,
 		// and full input gives sens × 2.
-		this.PitchTorque = Mathf.Pow(0f - this.ctrlPitch, 3f) * this.Pitch_sens * num;
-		this.YawTorque = Mathf.Pow(0f - this.ctrlYaw, 3f) * this.Yaw_sens * num;
-		this.RollTorque = Mathf.Pow(0f - this.ctrlRoll, 3f) * this.Roll_sens * num;
+		this.PitchTorque = Mathf.Pow(-this.ctrlPitch, 3f) * this.Pitch_sens * torqueScale;
+		this.YawTorque = Mathf.Pow(-this.ctrlYaw, 3f) * this.Yaw_sens * torqueScale;
+		this.RollTorque = Mathf.Pow(-this.ctrlRoll, 3f) * this.Roll_sens * torqueScale;
 		rigidbody.AddForce(this.dragVector + this.liftVector + this.thurstVector + this.dragVectorAB);
 		// The slide force acts along the aircraft's local side axis.
 		rigidbody.AddRelativeForce(this.angleOfSlide * this.slideConstant, 0f, 0f);

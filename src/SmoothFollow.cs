@@ -45,27 +45,26 @@ public class SmoothFollow : MonoBehaviour
 	public virtual void followTarget()
 	{
 		// Even an assigned target is not followed unless some object carries targetTag.
-		if ((bool)GameObject.FindWithTag(this.targetTag))
+		if (GameObject.FindWithTag(this.targetTag))
 		{
 			if (!target)
 			{
 				target = GameObject.FindWithTag(this.targetTag).transform;
 			}
-			float y = target.eulerAngles.y;
-			float num = target.position.y + height;
-			float y2 = base.transform.eulerAngles.y;
-			float y3 = base.transform.position.y;
-			float deltaTime = Time.deltaTime;
+			float wantedRotationAngle = target.eulerAngles.y;
+			float wantedHeight = target.position.y + height;
+			float currentRotationAngle = base.transform.eulerAngles.y;
+			float currentHeight = base.transform.position.y;
 			// Only yaw and height are damped, and target pitch and roll are ignored; heightDamping
 			// 2 at 60 fps closes about 3% of the height gap per frame.
-			y2 = Mathf.LerpAngle(y2, y, rotationDamping * deltaTime);
-			y3 = Mathf.Lerp(y3, num, heightDamping * deltaTime);
-			Quaternion quaternion = Quaternion.Euler(0f, y2, 0f);
+			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+			currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+			Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
 			// Sits distance units behind the target along the damped yaw; the height is then
 			// replaced by the damped value.
-			Vector3 vector = target.position - quaternion * Vector3.forward * distance;
-			vector.y = y3;
-			base.transform.position = vector;
+			Vector3 newPos = target.position - currentRotation * Vector3.forward * distance;
+			newPos.y = currentHeight;
+			base.transform.position = newPos;
 			base.transform.LookAt(this.target);
 		}
 	}
