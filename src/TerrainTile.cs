@@ -73,7 +73,7 @@ public class TerrainTile : MonoBehaviour
 					if (pixel == Color.green)	// only want tree location texture pixel
 					{
 						// re-measure the actual position from the terrain mesh
-						Vector3 temPos = new Vector3(transform.position.x+((float)i*unit.x), transform.position.y+20.0f, transform.position.z+((float)j*unit.y));
+						Vector3 temPos = new Vector3(transform.position.x+(i*unit.x), transform.position.y+20.0f, transform.position.z+(j*unit.y));
 						RaycastHit hit;
 						// The ray starts 20 units above the tile and reaches 50 units, so ground
 						// must lie between 20 above and 30 below the tile origin.

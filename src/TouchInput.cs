@@ -34,18 +34,18 @@ public class TouchInput : MonoBehaviour
 			// In the editor the left mouse button acts as finger 0.
 			if (Input.GetMouseButtonDown (0) && !mouseDrag)  // Mouse Down 이벤트 발생
 			{
-				touchDown (0, (Vector2) Input.mousePosition);
+				touchDown (0, Input.mousePosition);
 				mouseDrag = true;
 			}
 			
 			if (mouseDrag)	// Mouse Move 이벤트 발생
 			{
-				touchMove (0, (Vector2) Input.mousePosition);
+				touchMove (0, Input.mousePosition);
 			}
 
 			if (Input.GetMouseButtonUp (0))	// Mouse Up 이벤트 발생
 			{
-				touchUp (0, (Vector2) Input.mousePosition);
+				touchUp (0, Input.mousePosition);
 				
 				mouseDrag = false;
 			}
