@@ -111,7 +111,6 @@ public class LifeControl : MonoBehaviour {
 			objectOnFire();
 			BroadcastMessage("Destroyed");
 			status = 2.0f;
-			status = 2.0f;
 			Destroy(gameObject);
 		}
 	}
