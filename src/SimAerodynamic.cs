@@ -120,7 +120,7 @@ public class SimAerodynamic : MonoBehaviour
 		this.vUp = this.vLocal.y;
 		this.vSide = this.vLocal.x;
 		// Radians; angleOfAttack is positive when the air comes from below the aircraft.
-		this.angleOfAttack = 0f - Mathf.Atan2(this.vUp, this.vForward);
+		this.angleOfAttack = -Mathf.Atan2(this.vUp, this.vForward);
 		this.angleOfSlide = Mathf.Atan2(this.vSide, this.vForward);
 		this.liftCo = this.angleOfAttack * this.liftConstant;
 		// Lift grows with the square of speed; 0.1 rad at speed 50 gives 0.2 × 2500 = 500.
